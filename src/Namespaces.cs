@@ -1,0 +1,7 @@
+namespace setGradeKeys
+{
+}
+
+namespace My_FTUE
+{
+}
