@@ -190,6 +190,7 @@ public class GameTests
 			GoogleIAB.catalogue[InAppPurchaseManager.allSkus[i]] = "$" + i;
 		Host.Create<InAppPurchaseManager>();
 		Host.Run(4.5f);
+		Assert.Contains("Renlatia billingSupportedEvent", console.ToString());
 		Assert.Empty(InAppPurchaseManager.prices);
 		Host.Run(1);
 		Assert.Equal(new[] { "$0", "$1", "$2", "$3" }, InAppPurchaseManager.prices);
