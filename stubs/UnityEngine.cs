@@ -197,12 +197,12 @@ namespace UnityEngine
 			for (int frame = (int)Math.Round(seconds * 10); frame > 0; frame--)
 			{
 				time += 0.1f;
-				foreach (MonoBehaviour behaviour in Active().Where(b => !b.started))
+				foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.started))
 				{
 					behaviour.started = true;
 					behaviour.Call("Start");
 				}
-				foreach (MonoBehaviour behaviour in Active())
+				foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
 					behaviour.Call("Update");
 				keys.Clear();
 				foreach (var invoke in invokes.Where(i => i.due <= time).ToList())
@@ -213,8 +213,6 @@ namespace UnityEngine
 				routines.RemoveAll(routine => !routine.MoveNext());
 			}
 		}
-
-		static List<MonoBehaviour> Active() => Object.FindObjectsOfType<MonoBehaviour>().ToList();
 
 		// Unloads the scene and the saved preferences.
 		public static void Reset()
