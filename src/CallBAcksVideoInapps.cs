@@ -133,7 +133,7 @@ public class CallBAcksVideoInapps : MonoBehaviour
         if (addedcoins > 0)
 	        Btm_Utils2018.jarToast("Coins added... " + addedcoins, false, false);
 		
-		StoreManager.AddCoins(Leveldata.mee.Levelrewards);
+		StoreManager.AddCoins(addedcoins);
 	}
 
     public void onPlayfabLoggedIn(string playFabID)

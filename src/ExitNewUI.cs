@@ -214,6 +214,7 @@ public class ExitNewUI : MonoBehaviour
 		} else {
 			Debug.Log("Not Loaded.." + imgg+" reson="+downloadLink.error);
 		}
+		downloadLink.Dispose();
 		
 	}
 

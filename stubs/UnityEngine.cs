@@ -152,7 +152,7 @@ namespace UnityEngine
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite();
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public string error;
 		public Texture2D texture;
@@ -168,6 +168,10 @@ namespace UnityEngine
 			{
 				error = e.GetBaseException().Message;
 			}
+		}
+
+		public void Dispose()
+		{
 		}
 	}
 

@@ -35,13 +35,13 @@ public class GameTests
 		pop.CloseMe();
 		callBacks.VideoWatchedCallBacks();
 		Assert.Contains("Coins added... 100", console.ToString());
-		Assert.Equal(50, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(100, PlayerPrefs.GetInt("coins"));
 		Assert.True(Shown(pop));
 		GameConfigs2018.currentRewardDetrails = GTARewardType.videoRewardCoinsDouble;
 		callBacks.VideoWatchedCallBacks();
 		callBacks.VideoWatchedCallBacks(false);
 		Assert.Contains("Coins added... 200", console.ToString());
-		Assert.Equal(100, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(300, PlayerPrefs.GetInt("coins"));
 		Assert.False(Shown(pop));
 		GameConfigs2018.currentRewardDetrails = GTARewardType.fullhealthresume;
 		callBacks.VideoWatchedCallBacks();
