@@ -62,7 +62,7 @@ public class CallBAcksVideoInapps : MonoBehaviour
 			refreshShop = true;
 		}
 		else
-			if (purchase.productId ==  GameConfigs2018.mee.inappIds_All[2] || purchase.productId ==  GameConfigs2018.mee.inappIds_All[UpgradeInapp_backInapp_Index])
+			if (purchase.productId ==  GameConfigs2018.mee.inappIds_All[UpgradeInapp_Original_Index] || purchase.productId ==  GameConfigs2018.mee.inappIds_All[UpgradeInapp_backInapp_Index])
 		{		
 			
 			for(int i=0;i<StoreManager.weaponsUnlockSystem.Length;i++)
