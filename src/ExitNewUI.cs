@@ -204,15 +204,15 @@ public class ExitNewUI : MonoBehaviour
 		}
 	}
 
-	IEnumerator LoadImageForPopup(string imgg,string linkto)
+	IEnumerator LoadImageForPopup(string imageUrl,string linkto)
 	{
-		WWW downloadLink = new WWW (imgg);
+		WWW downloadLink = new WWW (imageUrl);
 		yield return downloadLink;
 		if (downloadLink.error == null) {
 			allExitImagesAndlinks.Add(new exitImageDetails(Sprite.Create(downloadLink.texture, new Rect(0, 0,downloadLink.texture.width,downloadLink.texture.height), new Vector2(0, 0)),linkto));
 			Debug.Log("all Images in exitimages=" + allExitImagesAndlinks.Count+" linkto="+linkto);
 		} else {
-			Debug.Log("Not Loaded.." + imgg+" reson="+downloadLink.error);
+			Debug.Log("Not Loaded.." + imageUrl+" reson="+downloadLink.error);
 		}
 		downloadLink.Dispose();
 		
@@ -238,9 +238,9 @@ public class exitImageDetails
 {
 	public Sprite myImg;
 	public string myLink;
-	public exitImageDetails(Sprite mg,string linkk)
+	public exitImageDetails(Sprite img,string link)
 	{
-		myImg = mg;
-		myLink = linkk;
+		myImg = img;
+		myLink = link;
 	}
 }
